@@ -99,8 +99,8 @@ public class Achivements : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Also refreshes the per-weapon and turret upgrade counters as a side effect. Case 20 reads
-	/// the turret counters, so it relies on case 18 running first in the loop.
+	/// Also refreshes the per-weapon, turret and barricade upgrade counters as a side effect. Cases
+	/// 19 and 20 read them, so they rely on case 18 running first in the loop.
 	/// </summary>
 	public static bool isWeaponMaxUpgraded() {
 		pistolUpgrades = Inventory.PistolUpgrades[0] + Inventory.PistolUpgrades[1] + Inventory.PistolUpgrades[2];
@@ -111,6 +111,7 @@ public class Achivements : MonoBehaviour {
 		rg6Upgrades = Inventory.RG6Upgrades[0] + Inventory.RG6Upgrades[1] + Inventory.RG6Upgrades[2];
 		lTurretUpgrades = Inventory.LTurretUpgrades[0] + Inventory.LTurretUpgrades[1] + Inventory.LTurretUpgrades[2];
 		rTurretUpgrades = Inventory.RTurretUpgrades[0] + Inventory.RTurretUpgrades[1] + Inventory.RTurretUpgrades[2];
+		barricadesUpgrades = Inventory.barricadeUpgrades[0] + Inventory.barricadeUpgrades[1] + Inventory.barricadeUpgrades[2];
 
 		// Three slots must sum to exactly 15 for any one of these five weapons. The sniper has two
 		// slots, so its bar is 10.

@@ -152,6 +152,7 @@ public class GameController : MonoBehaviour
 		GUIScript.initWave = true; // Fade in/out the wave number text
 		
 		Inventory.saveState();
+		KongAPI.send("maxWaveReached", Achivements.maxWaveReached);
 	}
 	
 	// Game was over, restart everything
