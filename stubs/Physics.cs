@@ -11,11 +11,10 @@ namespace UnityEngine {
 	// A box around its transform, aligned with the world axes.
 	public class Collider : Component {
 		public bool enabled = true;
-		public Vector3 center;
 		public Vector3 size = new Vector3(1, 1, 1);
 
-		Vector3 lowest { get { return transform.position + center - size / 2; } }
-		Vector3 highest { get { return transform.position + center + size / 2; } }
+		Vector3 lowest { get { return transform.position - size / 2; } }
+		Vector3 highest { get { return transform.position + size / 2; } }
 
 		internal Vector3 closest (Vector3 p) {
 			Vector3 lo = lowest, hi = highest;
