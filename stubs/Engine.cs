@@ -48,7 +48,7 @@ namespace UnityEngine {
 					b.call("Start");
 				}
 			foreach (MonoBehaviour b in all)
-				if (!b.gone && b.enabled && b.started) b.call("Update");
+				if (b.running) b.call("Update");
 			foreach (MonoBehaviour b in components<MonoBehaviour>())
 				foreach (Routine r in b.routines.ToArray())
 					if (!b.gone && r.due && !r.step()) b.routines.Remove(r);
@@ -57,7 +57,7 @@ namespace UnityEngine {
 			drawn.Clear();
 			GUI.sliders = 0;
 			foreach (MonoBehaviour b in components<MonoBehaviour>())
-				if (!b.gone && b.enabled && b.started) b.call("OnGUI");
+				if (b.running) b.call("OnGUI");
 			GUI.click = null;
 			GUI.slide = 0;
 			Object due;

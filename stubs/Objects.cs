@@ -132,6 +132,8 @@ namespace UnityEngine {
 		internal bool started;
 		internal List<Routine> routines = new List<Routine>();
 
+		internal bool running { get { return !gone && enabled && started; } }
+
 		public void StartCoroutine (IEnumerator routine) {
 			Routine r = new Routine(routine);
 			if (r.step()) routines.Add(r);

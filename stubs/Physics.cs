@@ -121,6 +121,7 @@ namespace UnityEngine {
 		// Moves each rigidbody by gravity, in steps short enough not to pass through a thin box,
 		// and sends OnCollisionEnter to both objects when one of its colliders first touches another.
 		internal static void step () {
+			Collider[] all = colliders(~0).ToArray();
 			foreach (Rigidbody body in Engine.components<Rigidbody>()) {
 				body.velocity += gravity * Time.deltaTime;
 				Vector3 move = body.velocity * Time.deltaTime;
@@ -128,13 +129,13 @@ namespace UnityEngine {
 				int steps = own.Length == 0 ? 1 : System.Math.Max(1, Mathf.CeilToInt(move.magnitude / 0.1f));
 				for (int i = 0; i < steps; i++) {
 					body.transform.position += move / steps;
-					if (own.Length > 0) touch(body, own);
+					if (own.Length > 0) touch(body, own, all);
 				}
 			}
 		}
 
-		static void touch (Rigidbody body, Collider[] own) {
-			HashSet<Collider> now = new HashSet<Collider>(colliders(~0).Where(c => !own.Contains(c) && own.Any(o => o.overlaps(c))));
+		static void touch (Rigidbody body, Collider[] own, Collider[] all) {
+			HashSet<Collider> now = new HashSet<Collider>(all.Where(c => !own.Contains(c) && own.Any(o => o.overlaps(c))));
 			foreach (Collider c in now)
 				if (!body.touching.Contains(c)) {
 					ContactPoint[] contacts = { new ContactPoint { point = c.closest(body.transform.position) } };
