@@ -135,7 +135,7 @@ namespace UnityEngine {
 		}
 
 		static void touch (Rigidbody body, Collider[] own, Collider[] all) {
-			HashSet<Collider> now = new HashSet<Collider>(all.Where(c => !own.Contains(c) && own.Any(o => o.overlaps(c))));
+			HashSet<Collider> now = new HashSet<Collider>(all.Where(c => c.enabled && !own.Contains(c) && own.Any(o => o.overlaps(c))));
 			foreach (Collider c in now)
 				if (!body.touching.Contains(c)) {
 					ContactPoint[] contacts = { new ContactPoint { point = c.closest(body.transform.position) } };
