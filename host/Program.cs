@@ -60,7 +60,8 @@ public static class Commands {
 		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 	
-	// What the player sees: the camera, the GUI textures shown, what OnGUI drew and the 3D texts
+	// What the player sees: the camera, the GUI textures shown, what OnGUI drew, the 3D texts, the
+	// birds and the zombies
 	static void screen (TextWriter output) {
 		Camera camera = Camera.mainCamera;
 		if (camera != null)
@@ -76,6 +77,10 @@ public static class Commands {
 			TextMesh text = g.GetComponent<TextMesh>();
 			if (text != null)
 				output.WriteLine("text " + text.text + " at " + g.transform.position);
+			if (g.GetComponent<BIrdScript>() != null)
+				output.WriteLine("bird at " + g.transform.position);
+			if (g.GetComponent<EnemyController>() != null)
+				output.WriteLine("zombie at " + g.transform.position);
 		}
 	}
 }

@@ -48,6 +48,21 @@ public class GUIScript : MonoBehaviour {
 	void Update () {
 		AudioListener.volume = Inventory.volume;
 		
+		// The wave text and the black blend count down once a frame here; OnGUI runs once per GUI event
+		if (!paused) {
+			if (initWave) {
+				initWave = false;
+				waveTimeLeft = waveShowTime;
+			}
+			waveTimeLeft -= Time.deltaTime;
+			if (initGameOver) {
+				initGameOver = false;
+				playGameOver = true;
+				blackTimeLeft = 1.0f;
+			}
+			blackTimeLeft -= Time.deltaTime;
+		}
+		
 		if (!paused && Input.GetKeyDown(KeyCode.Escape)) {
 			paused = true;
 			page = 0;
@@ -165,11 +180,6 @@ public class GUIScript : MonoBehaviour {
 	
 	// "Wave N" fades in over the first half of waveShowTime and out over the second
 	void showWave () {
-		if (initWave) {
-			initWave = false;
-			waveTimeLeft = waveShowTime;
-		}
-		waveTimeLeft -= Time.deltaTime;
 		if (waveTimeLeft > 0.0f) {
 			GUI.color = new Color(1, 1, 1, Mathf.Sin(Mathf.PI * waveTimeLeft / waveShowTime));
 			GUI.Label(new Rect(Screen.width/2-100, Screen.height/2-60, 200, 40), "Wave " + waveNumber, style);
@@ -179,12 +189,6 @@ public class GUIScript : MonoBehaviour {
 	
 	// Black over the whole screen, fading out over 1 second
 	void showGameOver () {
-		if (initGameOver) {
-			initGameOver = false;
-			playGameOver = true;
-			blackTimeLeft = 1.0f;
-		}
-		blackTimeLeft -= Time.deltaTime;
 		if (blackTimeLeft > 0.0f) {
 			GUI.color = new Color(0, 0, 0, blackTimeLeft);
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), black);

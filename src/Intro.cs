@@ -29,8 +29,8 @@ public class Intro : MonoBehaviour
 		{
 			print(guiTexture.color);
 			
-			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, currAlpha);
 			currAlpha+= fadeSpeed*Time.deltaTime;
+			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, Mathf.Min(currAlpha, 1.0f));
 			
 			if(currAlpha>1.0f)
 				fadeIn = false;

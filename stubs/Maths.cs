@@ -142,6 +142,7 @@ namespace UnityEngine {
 		public static int CeilToInt (float f) { return (int)System.Math.Ceiling(f); }
 		public static int Clamp (int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
+		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static int Max (params int[] values) {
 			int m = values[0];
 			foreach (int v in values) m = Max(m, v);

@@ -9,7 +9,7 @@ public class HostTests {
 	[Fact]
 	public void the_intro_shows_the_logo_then_the_main_menu () {
 		Play.start("intro");
-		Assert.Contains("guitexture logo", Play.run("screen"));
+		Assert.Contains("guitexture logo alpha 1.00", Play.run("wait 1", "screen"));
 		Assert.Contains("kongregateUnitySupport.initAPI('KongAPI', 'OnKongregateAPILoaded')", Play.output.ToString());
 		
 		string menu = Play.run("wait 2.5", "screen");
