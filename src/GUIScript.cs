@@ -48,7 +48,8 @@ public class GUIScript : MonoBehaviour {
 	void Update () {
 		AudioListener.volume = Inventory.volume;
 		
-		// The wave text and the black blend count down once a frame here; OnGUI runs once per GUI event
+		// During play the wave text and the black blend count down here, once a frame (OnGUI runs once
+		// per GUI event), and Escape pauses
 		if (!paused) {
 			if (initWave) {
 				initWave = false;
@@ -61,11 +62,11 @@ public class GUIScript : MonoBehaviour {
 				blackTimeLeft = 1.0f;
 			}
 			blackTimeLeft -= Time.deltaTime;
-		}
-		
-		if (!paused && Input.GetKeyDown(KeyCode.Escape)) {
-			paused = true;
-			page = 0;
+			
+			if (Input.GetKeyDown(KeyCode.Escape)) {
+				paused = true;
+				page = 0;
+			}
 		}
 	}
 	
