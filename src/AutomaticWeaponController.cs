@@ -44,12 +44,12 @@ public class AutomaticWeaponController : MonoBehaviour {
 				bulletDamage = Shop.browningUpgradeValues[0][Inventory.LTurretUpgrades[0]];
 				// Upgrade table entries are divided by 10 to get fire rate and radius.
 				fireRate = Shop.browningUpgradeValues[1][Inventory.LTurretUpgrades[1]] / 10f;
-				radius = Shop.browningUpgradeValues[2][Inventory.LTurretUpgrades[2]] / 10;
+				radius = Shop.browningUpgradeValues[2][Inventory.LTurretUpgrades[2]] / 10f;
 			} else {
 				activated = Inventory.hasRTurret;
 				bulletDamage = Shop.browningUpgradeValues[0][Inventory.RTurretUpgrades[0]];
 				fireRate = Shop.browningUpgradeValues[1][Inventory.RTurretUpgrades[1]] / 10f;
-				radius = Shop.browningUpgradeValues[2][Inventory.RTurretUpgrades[2]] / 10;
+				radius = Shop.browningUpgradeValues[2][Inventory.RTurretUpgrades[2]] / 10f;
 			}
 		}
 	}

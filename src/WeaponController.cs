@@ -269,6 +269,7 @@ public class WeaponController : MonoBehaviour {
 	/// only at the end, so the old index stays live meanwhile.
 	/// </summary>
 	IEnumerator changeWeapon(int newWeapon) {
+		if (frontWeapon) weaponToSide();
 		frontWeapon = false;
 		string movie1 = weapon[currentWeapon] + "_down";
 		string movie2 = weapon[newWeapon] + "_up";
@@ -294,6 +295,7 @@ public class WeaponController : MonoBehaviour {
 	}
 	
 	IEnumerator reloadWeapon () {
+		if (frontWeapon) weaponToSide();
 		frontWeapon = false;
 		
 		changingWeapon = true;

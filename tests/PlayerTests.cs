@@ -43,6 +43,16 @@ public class PlayerTests {
 		Assert.Equal(60f, Camera.mainCamera.fieldOfView);
 		Assert.False(weapon.sniperSight.enabled);
 		Assert.True(model.enabled);
+		
+		// Letting go during a reload or a change of weapon also leaves the aim.
+		Play.run("hold LeftShift", "wait 0.5", "press Fire1", "wait 2", "press R", "wait 0.2", "release LeftShift", "wait 6");
+		Assert.Equal(60f, Camera.mainCamera.fieldOfView);
+		Assert.False(weapon.sniperSight.enabled);
+		Assert.True(model.enabled);
+		Play.run("hold LeftShift", "wait 0.5", "press Alpha1", "wait 0.2", "release LeftShift", "wait 3");
+		Assert.Equal(60f, Camera.mainCamera.fieldOfView);
+		Assert.False(weapon.sniperSight.enabled);
+		Assert.True(model.enabled);
 	}
 	
 	[Fact]
