@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// The barricade achievement, the turret's fire rate and the stat reported at each wave.
 /// </summary>
-public class SlipsTests {
+public class AchievementTurretAndStatTests {
 	
 	[Fact]
 	public void barricades_all_at_level_5_earn_their_achievement_at_the_next_recount () {
