@@ -55,8 +55,8 @@ public class WeaponController : MonoBehaviour {
     private bool newsPlaying;
 
 	void Start () {
-		// Bit mask for the shot raycast; only layers whose bits are set in 5121 can be hit.
-		layerMask = 5121;
+		// Bit mask for the shot raycast: only layers 0, 10 and 12 can be hit.
+		layerMask = (1 << 0) | (1 << 10) | (1 << 12);
 		animation.Play(weapon[currentWeapon] + "_up");
 		StartCoroutine(audioPlay(audioReload[currentWeapon], 0.5f));
 	}
